@@ -28,6 +28,7 @@ public class onHit : MonoBehaviour {
         {
             print("In b1");
             shootBoat.GetComponent<SWS.splineMove>().Stop();
+            myScript.shooted = true;
             myScript.start_fading();
         }
 
@@ -35,6 +36,7 @@ public class onHit : MonoBehaviour {
         {
             print("In b2");
             shootBoat2.GetComponent<SWS.splineMove>().Stop();
+            myScript.shooted2 = true;
             myScript.start_fading();
         }
     }
@@ -46,6 +48,7 @@ public class onHit : MonoBehaviour {
          {
              print("In b1");
              shootBoat.GetComponent<SWS.splineMove>().Stop();
+             myScript.shooted = true;
              myScript.start_fading();
          }
 
@@ -53,6 +56,7 @@ public class onHit : MonoBehaviour {
          {
              print("In b2");
              shootBoat2.GetComponent<SWS.splineMove>().Stop();
+             myScript.shooted2 = true;
              myScript.start_fading();
          }
      }
