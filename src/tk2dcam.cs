@@ -45,7 +45,7 @@ public class tk2dcam : MonoBehaviour {
             // unityAdd runs only after the screen lands, 0.5 s delay plus 1 s of tween.
             iTween.MoveTo(GameObject.Find("game_over_screen"), iTween.Hash("y", 0f, "time", 1f, "delay", 0.5f, "easetype", iTween.EaseType.easeOutElastic, "oncomplete", "unityAdd", "oncompletetarget", this.gameObject));
             car.GetComponent<Rigidbody>().isKinematic = true;
-            gameover = true;
+            gameover = car.GetComponent<CollisionScript>().game_over = true;
 		}
 		
 		// count is in seconds and falls by frame time. For example, 125.7 shows as 02:05.
