@@ -52,6 +52,19 @@ namespace UnityEngine
 			loadScene(name);
 		}
 
+		/// <summary>Runs the action once the given scaled seconds have passed.</summary>
+		internal static void After(float seconds, Action action)
+		{
+			double due = clock + seconds;
+			tasks.Add(() =>
+			{
+				if (clock < due)
+					return false;
+				action();
+				return true;
+			});
+		}
+
 		/// <summary>Finds a method of the script's, private or public, or null.</summary>
 		internal static MethodInfo Method(object script, string name)
 		{

@@ -88,15 +88,8 @@ namespace UnityEngine
 		/// <summary>Calls the method on this script after the given scaled seconds.</summary>
 		public void Invoke(string methodName, float time)
 		{
-			double due = Engine.clock + time;
 			MethodInfo method = Engine.Method(this, methodName);
-			Engine.tasks.Add(() =>
-			{
-				if (Engine.clock < due)
-					return false;
-				Engine.Call(this, method);
-				return true;
-			});
+			Engine.After(time, () => Engine.Call(this, method));
 		}
 
 		/// <summary>Runs the coroutine at once up to its first yield, then on when its wait is over.</summary>
@@ -105,14 +98,7 @@ namespace UnityEngine
 			if (!routine.MoveNext())
 				return;
 			WaitForSeconds wait = routine.Current as WaitForSeconds;
-			double due = Engine.clock + (wait == null ? 0 : wait.seconds);
-			Engine.tasks.Add(() =>
-			{
-				if (Engine.clock < due)
-					return false;
-				StartCoroutine(routine);
-				return true;
-			});
+			Engine.After(wait == null ? 0 : wait.seconds, () => StartCoroutine(routine));
 		}
 	}
 
