@@ -450,6 +450,7 @@ public class CollisionScript : MonoBehaviour
 			}
 			
 			shooted = false;
+			level_completed = true;
 			shooter.SetActive(false);
 			map.SetActive(false);
 			iTween.MoveTo(GameObject.Find("timer"), iTween.Hash("y", 4f, "time", 0f, "delay", 0f, "easetype", iTween.EaseType.linear));
@@ -469,6 +470,7 @@ public class CollisionScript : MonoBehaviour
 			
 			shooted = false;
 			shooted2 = false;
+			level_completed = true;
 			shooter.SetActive(false);
 			map.SetActive(false);
 			iTween.MoveTo(GameObject.Find("timer"), iTween.Hash("y", 4f, "time", 0f, "delay", 0f, "easetype", iTween.EaseType.linear));
@@ -754,12 +756,12 @@ public class CollisionScript : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Physical hits end the run only while the level is unfinished. This path shows a Unity ad
+	/// Physical hits end the run only while the level is unfinished and the run not yet over. This path shows a Unity ad
 	/// after the game-over screen instead of the Chartboost one.
 	/// </summary>
 	void OnCollisionEnter(Collision c)
 	{
-		if (!level_completed)
+		if (!level_completed && !game_over)
 		{
 			if (c.gameObject.tag == "gameover"|| c.gameObject.tag == "TrafficCar" || c.gameObject.tag == "b1" || c.gameObject.tag == "b2")
 			{

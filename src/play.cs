@@ -174,6 +174,7 @@ public class play : MonoBehaviour {
 		// below. ColorChange restores the controls once the screen has moved away.
 		iTween.MoveTo (GameObject.Find ("pause_screen") , iTween.Hash("y" , 10f ,"time" ,1f,"delay" ,0.5f, "easetype" , iTween.EaseType.linear ,"oncomplete" , "ColorChange", "oncompletetarget" , this.gameObject)); 
         car.GetComponent<CollisionScript>().paus = false;
+        GameObject.Find("tk2dCamera").GetComponent<tk2dcam>().StopAllCoroutines();
         Time.timeScale = 1;
         AudioListener.pause = false;
     }
@@ -211,8 +212,9 @@ public class play : MonoBehaviour {
 	{
 		TsAdsManager.VisibleAdmob();
 		TsAdsManager.ShowAdmobInterstitial();
-		// Reset before loading, because timeScale carries into the menu scene.
+		// Reset before loading, because timeScale and the audio pause carry into the menu scene.
 		Time.timeScale = 1;
+		AudioListener.pause = false;
 		Application.LoadLevel ("menu");
 	}
 
@@ -277,10 +279,14 @@ public class play : MonoBehaviour {
 		// The next level is stored here and read back when the play scene starts, with
 		// levelselection loaded in between.
 		PlayerPrefs.SetInt("levelConditions", a + 1);
+		Time.timeScale = 1;
+		AudioListener.pause = false;
 		Application.LoadLevel ("levelselection");
 	}
 	void game_finished()
 	{
+		Time.timeScale = 1;
+		AudioListener.pause = false;
 		Application.LoadLevel ("menu");
 	}
 }

@@ -2,6 +2,7 @@
 // use. The tween runs on the engine stand-in's scaled clock.
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
 
 public class iTween
@@ -16,9 +17,12 @@ public class iTween
 		return hash;
 	}
 
+	static readonly Dictionary<GameObject, Func<bool>> moves = new Dictionary<GameObject, Func<bool>>();
+
 	/// <summary>
 	/// After "delay" seconds, moves the object over "time" seconds to the given x, y and z (the
-	/// parts left out stay), then sends "oncomplete" to "oncompletetarget", or to the object.
+	/// parts left out stay), then sends "oncomplete" to "oncompletetarget", or to the object. A move
+	/// that begins on the object ends the one already moving it.
 	/// </summary>
 	public static void MoveTo(GameObject target, Hashtable args)
 	{
@@ -29,13 +33,17 @@ public class iTween
 		double begin = Engine.clock + delay;
 		bool moving = false;
 		Vector3 from = Vector3.zero, to = Vector3.zero;
-		Func<bool> step = () =>
+		Func<bool> step = null;
+		step = () =>
 		{
 			if (Engine.clock < begin)
 				return false;
+			if (moving && moves[target] != step)
+				return true;
 			if (!moving)
 			{
 				moving = true;
+				moves[target] = step;
 				from = local ? target.transform.localPosition : target.transform.position;
 				to = new Vector3(Number(args["x"], from.x), Number(args["y"], from.y), Number(args["z"], from.z));
 			}

@@ -96,6 +96,8 @@ public class GameTests
 		Assert.Equal(10, Y("pause_screen"));
 		Assert.Equal(1, Time.timeScale);
 		Assert.Equal(1, Alpha("Gas"));
+		Run("press tk2dCamera pause_game\nwait 0.5\npress timer resume_game\nwait 1");
+		Assert.Equal(1, Time.timeScale);
 	}
 
 	[Fact]
@@ -202,6 +204,7 @@ public class GameTests
 		Run("press tk2dCamera pause_game\nwait 1.5");
 		Assert.Contains("Scene menu", Said("press timer goto_menu"));
 		Assert.Equal(1, Time.timeScale);
+		Assert.False(AudioListener.pause);
 		Play(8, 8);
 		Assert.Contains("Scene menu", Said("press timer game_finished"));
 		Assert.Empty(Engine.objects);

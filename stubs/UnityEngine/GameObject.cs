@@ -92,14 +92,20 @@ namespace UnityEngine
 			Engine.After(time, () => Engine.Call(this, method));
 		}
 
+		int stops;
+
 		/// <summary>Runs the coroutine at once up to its first yield, then on when its wait is over.</summary>
 		public void StartCoroutine(IEnumerator routine)
 		{
 			if (!routine.MoveNext())
 				return;
 			WaitForSeconds wait = routine.Current as WaitForSeconds;
-			Engine.After(wait == null ? 0 : wait.seconds, () => StartCoroutine(routine));
+			int stopsNow = stops;
+			Engine.After(wait == null ? 0 : wait.seconds, () => { if (stops == stopsNow) StartCoroutine(routine); });
 		}
+
+		/// <summary>Ends this script's coroutines: none that waits now goes on.</summary>
+		public void StopAllCoroutines() { stops++; }
 	}
 
 	public class WaitForSeconds

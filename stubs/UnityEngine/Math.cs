@@ -102,5 +102,7 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
+
+		public static float Max(float a, float b) { return Math.Max(a, b); }
 	}
 }
