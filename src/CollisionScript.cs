@@ -756,8 +756,8 @@ public class CollisionScript : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Physical hits end the run only while the level is unfinished and the run not yet over. This path shows a Unity ad
-	/// after the game-over screen instead of the Chartboost one.
+	/// Physical hits end the run only while the level is unfinished and the run not yet over. This
+	/// path shows a Unity ad after the game-over screen instead of the Chartboost one.
 	/// </summary>
 	void OnCollisionEnter(Collision c)
 	{
