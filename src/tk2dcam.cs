@@ -27,12 +27,12 @@ public class tk2dcam : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-        bool rejected = GameObject.Find("police_bus").GetComponent<CollisionScript>().level_completed;
-        bool levelSt = GameObject.Find("timer").GetComponent<play>().levelStarted;
+        bool levelCompleted = GameObject.Find("police_bus").GetComponent<CollisionScript>().level_completed;
+        bool levelStarted = GameObject.Find("timer").GetComponent<play>().levelStarted;
         gameover = car.GetComponent<CollisionScript>().game_over;
 		// Game over needs time to be up, the run not already over, completed or paused, and the
 		// level started.
-		if (count <= 0 && !gameover && !rejected && levelSt && !car.GetComponent<CollisionScript>().paus) {
+		if (count <= 0 && !gameover && !levelCompleted && levelStarted && !car.GetComponent<CollisionScript>().paus) {
 
             iTween.MoveTo(GameObject.Find("timer"), iTween.Hash("y", 4f, "time", 0f, "delay", 0f, "easetype", iTween.EaseType.linear));
             iTween.MoveTo(GameObject.Find("pause_button"), iTween.Hash("y", 4f, "time", 0f, "delay", 0f, "easetype", iTween.EaseType.linear));
