@@ -114,12 +114,12 @@ public class CollisionScript : MonoBehaviour
 			// "Level" holds the highest unlocked level and "levelConditions" the one being played.
 			// Unlock only when they match and the cap of 8 is not reached. Example: Level 3 while
 			// playing 3 becomes 4. Level 3 while playing 2 stays 3. Level 8 never changes.
-			var a = PlayerPrefs.GetInt("Level");
-			if (a == PlayerPrefs.GetInt("levelConditions") && a < 8 && lvl == 1)
+			var unlocked = PlayerPrefs.GetInt("Level");
+			if (unlocked == PlayerPrefs.GetInt("levelConditions") && unlocked < 8 && lvl == 1)
 			{
-				a += 1;
-				PlayerPrefs.SetInt("Level", a);
-				print("level updated to " + a);
+				unlocked += 1;
+				PlayerPrefs.SetInt("Level", unlocked);
+				print("level updated to " + unlocked);
 			}
 			
 			level_completed = true;
@@ -148,12 +148,12 @@ public class CollisionScript : MonoBehaviour
 			GameObject.Find("intermediate").transform.localPosition = new Vector3(0, 0, 0);
 			GameObject.Find("intermediate").transform.rotation = Quaternion.Euler(0, 0, 0);
 			
-			var b = PlayerPrefs.GetInt("Level");
-			if (b == PlayerPrefs.GetInt("levelConditions") && b < 8 && lvl == 2)
+			var unlocked = PlayerPrefs.GetInt("Level");
+			if (unlocked == PlayerPrefs.GetInt("levelConditions") && unlocked < 8 && lvl == 2)
 			{
-				b += 1;
-				PlayerPrefs.SetInt("Level", b);
-				print("level updated to " + b);
+				unlocked += 1;
+				PlayerPrefs.SetInt("Level", unlocked);
+				print("level updated to " + unlocked);
 			}
 			
 			level_completed = true;
@@ -181,12 +181,12 @@ public class CollisionScript : MonoBehaviour
 			GameObject.Find("intermediate").transform.localPosition = new Vector3(0, 0, 0);
 			GameObject.Find("intermediate").transform.rotation = Quaternion.Euler(0, 0, 0);
 			
-			var c = PlayerPrefs.GetInt("Level");
-			if (c == PlayerPrefs.GetInt("levelConditions") && c < 8 && lvl == 3)
+			var unlocked = PlayerPrefs.GetInt("Level");
+			if (unlocked == PlayerPrefs.GetInt("levelConditions") && unlocked < 8 && lvl == 3)
 			{
-				c += 1;
-				PlayerPrefs.SetInt("Level", c);
-				print("level updated to " + c);
+				unlocked += 1;
+				PlayerPrefs.SetInt("Level", unlocked);
+				print("level updated to " + unlocked);
 			}
 			
 			level_completed = true;
@@ -220,12 +220,12 @@ public class CollisionScript : MonoBehaviour
 			GameObject.Find("intermediate").transform.localPosition = new Vector3(0, 0, 0);
 			GameObject.Find("intermediate").transform.rotation = Quaternion.Euler(0, 0, 0);
 			
-			var d = PlayerPrefs.GetInt("Level");
-			if (d == PlayerPrefs.GetInt("levelConditions") && d < 8 && lvl == 4)
+			var unlocked = PlayerPrefs.GetInt("Level");
+			if (unlocked == PlayerPrefs.GetInt("levelConditions") && unlocked < 8 && lvl == 4)
 			{
-				d += 1;
-				PlayerPrefs.SetInt("Level", d);
-				print("level updated to " + d);
+				unlocked += 1;
+				PlayerPrefs.SetInt("Level", unlocked);
+				print("level updated to " + unlocked);
 			}
 			
 			level_completed = true;
@@ -300,12 +300,12 @@ public class CollisionScript : MonoBehaviour
 				GameObject.Find("intermediate").transform.localPosition = new Vector3(0, 0, 0);
 				GameObject.Find("intermediate").transform.rotation = Quaternion.Euler(0, 0, 0);
 				
-				var e = PlayerPrefs.GetInt("Level");
-				if (e == PlayerPrefs.GetInt("levelConditions") && e < 8 && lvl == 6)
+				var unlocked = PlayerPrefs.GetInt("Level");
+				if (unlocked == PlayerPrefs.GetInt("levelConditions") && unlocked < 8 && lvl == 6)
 				{
-					e += 1;
-					PlayerPrefs.SetInt("Level", e);
-					print("level updated to " + e);
+					unlocked += 1;
+					PlayerPrefs.SetInt("Level", unlocked);
+					print("level updated to " + unlocked);
 				}
 				
 				level_completed = true;
@@ -375,14 +375,14 @@ public class CollisionScript : MonoBehaviour
 				AudioListener.pause = true;
 				GameObject.Find("intermediate").transform.localPosition = new Vector3(0, 0, 0);
 				GameObject.Find("intermediate").transform.rotation = Quaternion.Euler(0, 0, 0);
-				var f = PlayerPrefs.GetInt("Level");
-				// With lvl fixed at 8, f can match only when it is 8, which fails f < 8, so
-				// finishing level 8 never changes "Level".
-				if (f == PlayerPrefs.GetInt("levelConditions") && f < 8 && lvl == 8)
+				var unlocked = PlayerPrefs.GetInt("Level");
+				// With lvl fixed at 8, unlocked can match only when it is 8, which fails
+				// unlocked < 8, so finishing level 8 never changes "Level".
+				if (unlocked == PlayerPrefs.GetInt("levelConditions") && unlocked < 8 && lvl == 8)
 				{
-					f += 1;
-					PlayerPrefs.SetInt("Level", f);
-					print("level updated to " + f);
+					unlocked += 1;
+					PlayerPrefs.SetInt("Level", unlocked);
+					print("level updated to " + unlocked);
 				}
 				
 				level_completed = true;
@@ -441,12 +441,12 @@ public class CollisionScript : MonoBehaviour
 		if (shooted && PlayerPrefs.GetInt("levelConditions") == 5)
 		{
 			AudioListener.pause = true;
-			var leveer = PlayerPrefs.GetInt("Level");
-			if (leveer == PlayerPrefs.GetInt("levelConditions") && leveer < 8)
+			var unlocked = PlayerPrefs.GetInt("Level");
+			if (unlocked == PlayerPrefs.GetInt("levelConditions") && unlocked < 8)
 			{
-				leveer += 1;
-				PlayerPrefs.SetInt("Level", leveer);
-				print("level updated to " + leveer);
+				unlocked += 1;
+				PlayerPrefs.SetInt("Level", unlocked);
+				print("level updated to " + unlocked);
 			}
 			
 			shooted = false;
@@ -460,12 +460,12 @@ public class CollisionScript : MonoBehaviour
 	else		if (shooted && shooted2)
 		{
 			AudioListener.pause = true;
-			var leveee = PlayerPrefs.GetInt("Level");
-			if (leveee == PlayerPrefs.GetInt("levelConditions") && leveee < 8)
+			var unlocked = PlayerPrefs.GetInt("Level");
+			if (unlocked == PlayerPrefs.GetInt("levelConditions") && unlocked < 8)
 			{
-				leveee += 1;
-				PlayerPrefs.SetInt("Level", leveee);
-				print("level updated to " + leveee);
+				unlocked += 1;
+				PlayerPrefs.SetInt("Level", unlocked);
+				print("level updated to " + unlocked);
 			}
 			
 			shooted = false;
