@@ -260,8 +260,7 @@ public class CollisionScript : MonoBehaviour
 			"y", 4f, "time", 0f, "delay", 0f, "easetype", iTween.EaseType.linear));
 			
 			// Park the car at a fixed spot facing 180° and freeze it as the shooting platform.
-			var v = new Vector3(301, -6.2f, -206);
-			car.transform.position = v;
+			car.transform.position = new Vector3(301, -6.2f, -206);
 			car.transform.rotation = Quaternion.Euler(0, 180, 0);
 
 			car.GetComponent<Rigidbody>().isKinematic = true;
@@ -345,8 +344,7 @@ public class CollisionScript : MonoBehaviour
 			
 			
 			
-			Vector3 v = new Vector3(301, -6.2f, -206);
-			car.transform.position = v;
+			car.transform.position = new Vector3(301, -6.2f, -206);
 			car.transform.rotation = Quaternion.Euler(0, 180, 0);
 			car.GetComponent<Rigidbody>().isKinematic = true;
 			shootBoat.SetActive(true);

@@ -51,8 +51,7 @@ public class play : MonoBehaviour {
 		 // Each level places the car, moves the destination point and sets the countdown in
 		 // seconds, so 120 shows as 02:00. start_level later replaces this count.
 		 if (currentLevel == 1 ) {
-            Vector3 pos = new Vector3(568.7f,-6.2f,-453);
-            car.transform.position = pos;
+            car.transform.position = new Vector3(568.7f,-6.2f,-453);
             car.transform.rotation = Quaternion.Euler(0, 0, 0);
 
             pPoint.transform.localPosition = new Vector3(718.3f, -3.6f, -18.5f);
@@ -69,8 +68,7 @@ public class play : MonoBehaviour {
             levels_hurdles[currentLevel - 1].SetActive(true);
 		}
 		if (currentLevel == 2) {
-            Vector3 pos = new Vector3(868.6f, -6.2f, -259.7f);
-			car .transform.position = pos;
+			car .transform.position = new Vector3(868.6f, -6.2f, -259.7f);
 			car .transform.rotation  =  Quaternion.Euler(0, 18, 0);
             prison.SetActive(true);
             pPoint.transform.localPosition = new Vector3(824.4f, -3.6f, 768.9f);
@@ -81,8 +79,7 @@ public class play : MonoBehaviour {
 			GameObject.Find("tk2dCamera").GetComponent<tk2dcam> ().count = 100;
 		}
 		if (currentLevel == 3) {
-            Vector3 pos = new Vector3(-1001.3f, -6.2f, 2.8f);
-			car .transform.position = pos;
+			car .transform.position = new Vector3(-1001.3f, -6.2f, 2.8f);
 			car .transform.rotation  =  Quaternion.Euler(0, 63, 0);
 
             pPoint.transform.localPosition = new Vector3(-25f, -3.6f, 320f);
@@ -93,8 +90,7 @@ public class play : MonoBehaviour {
 			GameObject.Find("tk2dCamera").GetComponent<tk2dcam> ().count = 150;
 		}
 		if (currentLevel == 4) {
-            Vector3 pos = new Vector3(-71.8f, -6.2f, 124.1f);
-			car .transform.position = pos;
+			car .transform.position = new Vector3(-71.8f, -6.2f, 124.1f);
 			car .transform.rotation  =  Quaternion.Euler(0, 180, 0);
             bDog.SetActive(true);
             bDog2.SetActive(true);
@@ -108,8 +104,7 @@ public class play : MonoBehaviour {
 			GameObject.Find("tk2dCamera").GetComponent<tk2dcam> ().count = 90;
 		}
 		if (currentLevel == 5) {
-            Vector3 pos = new Vector3(628f, -6.2f, -552);
-			car .transform.position = pos;
+			car .transform.position = new Vector3(628f, -6.2f, -552);
 			car .transform.rotation  =  Quaternion.Euler(0, 69, 0);
             shootBoat.SetActive(true);
 			pPoint.transform .localPosition = new Vector3(305, -3.6f, -206f);
@@ -120,8 +115,7 @@ public class play : MonoBehaviour {
 			GameObject.Find("tk2dCamera").GetComponent<tk2dcam> ().count = 90;
 		}
 		if(currentLevel == 6){
-            Vector3 pos = new Vector3(628f, -6.2f, -552);
-			car .transform.position = pos;
+			car .transform.position = new Vector3(628f, -6.2f, -552);
 			car .transform.rotation  =  Quaternion.Euler(0, 69, 0);
 			pPoint.transform.localPosition = new Vector3(718.3f, -3.6f, -18.5f);
 			pPoint.transform.rotation  =  Quaternion.Euler(0, 0, 0);
@@ -131,8 +125,7 @@ public class play : MonoBehaviour {
 			GameObject.Find("tk2dCamera").GetComponent<tk2dcam> ().count = 130;
 		}
 		if(currentLevel == 7){
-			Vector3 pos = new Vector3(-81.2f,-6.2f,-42.5f);
-			car.transform.position = pos;
+			car.transform.position = new Vector3(-81.2f,-6.2f,-42.5f);
 			car .transform.rotation  =  Quaternion.Euler(0, 180, 0);
             shootBoat.SetActive(true);
             shootBoat2.SetActive(true);
@@ -144,8 +137,7 @@ public class play : MonoBehaviour {
 			GameObject.Find("tk2dCamera").GetComponent<tk2dcam> ().count = 100;
 		}
 		if(currentLevel == 8){
-            Vector3 pos = new Vector3(-365f, -6.2f, 194f);
-			car .transform.position = pos;
+			car .transform.position = new Vector3(-365f, -6.2f, 194f);
 			car .transform.rotation  =  Quaternion.Euler(0, 85, 0);
 			pPoint.transform.localPosition = new Vector3(-25f, -3.6f, 320f);
 			pPoint.transform.rotation  =  Quaternion.Euler(0, 90, 0);
