@@ -39,7 +39,7 @@ public class play : MonoBehaviour {
         ColorChange();
 		// Every hurdle group starts hidden and only the current level's group is shown, so
 		// levels_hurdles needs all eight entries assigned.
-		for(int i = 0 ;i <8;i++)
+		for(int i = 0 ;i <levels_hurdles.Length;i++)
 		{
 			levels_hurdles [i].SetActive (false);
 		}
