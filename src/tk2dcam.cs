@@ -48,7 +48,8 @@ public class tk2dcam : MonoBehaviour {
             gameover = car.GetComponent<CollisionScript>().game_over = true;
 		}
 		
-		// count is in seconds and falls by frame time, stopping at 0. For example, 125.7 shows as 02:05.
+		// count is in seconds and falls by frame time, stopping at 0. For example, 125.7 shows as
+		// 02:05.
 		count = Mathf.Max(count - Time.deltaTime, 0);
 		float minutes = Mathf.FloorToInt(count / 60);
 		float sec = Mathf.FloorToInt(count % 60);
